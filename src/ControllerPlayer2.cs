@@ -112,7 +112,7 @@ public class ControllerPlayer2 : MonoBehaviour
 					rb.AddForce (new Vector2 (1 * playerSpeed/3, 0) * Time.smoothDeltaTime, ForceMode2D.Impulse);
 
 				}
-				if (faceRight) {
+				if (!faceRight) {
 					flip ();
 				}
 			}
@@ -382,9 +382,11 @@ public class ControllerPlayer2 : MonoBehaviour
 	void HandleAdResult(ShowResult result){
 		switch (result) {
 		case ShowResult.Finished:
-			// Finished: full health and the death freeze undone; the 2000 step jumps to the
+			// Finished: full health, the death freeze and the watch popup undone; the 2000 step jumps to the
 			// checkpoint and the camera moves only in x. Skipped or failed reloads the scene.
 			heal = 3;
+			popWatch.SetActive (false);
+			Time.timeScale = 1;
 			anim.SetBool ("isDie", false);
 			transform.position = Vector3.MoveTowards (transform.position, HS.position, 2000);
 			cam.transform.position = Vector3.MoveTowards (cam.transform.position, new Vector3 (HS.position.x, cam.transform.position.y, cam.transform.position.z), 2000);

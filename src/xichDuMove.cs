@@ -10,7 +10,7 @@ public class xichDuMove : MonoBehaviour
 
 	bool move;
 
-	void start()
+	void Start()
 	{
 		pos1.parent = null;
 		pos2.parent = null;
