@@ -158,9 +158,9 @@ public static class Program
 		player.AddComponent<CircleCollider2D>();
 		control.anim = player.AddComponent<Animator>();
 		control.playerSpeed = 5;
-		foreach (var button in new[] { "left", "right", "jump" })
-			typeof(ControllerPlayer2).GetField("btn" + char.ToUpper(button[0]) + button.Substring(1), BindingFlags.Instance | BindingFlags.NonPublic)
-				.SetValue(control, Make(button, 0, 0).AddComponent<touchButton>());
+		// Its buttons are private serialized fields, which the engine sets.
+		foreach (var (field, button) in new[] { ("btnLeft", "left"), ("btnRight", "right"), ("btnJump", "jump") })
+			typeof(ControllerPlayer2).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(control, Make(button, 0, 0).AddComponent<touchButton>());
 		control.popGO = Hidden("popGO");
 		control.popWatch = Hidden("popWatch");
 		Sounds(control);

@@ -35,16 +35,16 @@ public class LevelObjectTests : GameTest
 		Run("frames 302");
 		Assert.True(Anim("bomb").enabled);
 		Run("frames 151");
-		Assert.Null(Find("bomb"));
+		Assert.Null(GameObject.Find("bomb"));
 	}
 
 	[Fact]
 	public void BombLandedOnGoesAfterTwoAndAHalfSeconds()
 	{
 		Run("move player 30 1.5", "touch player bomb 30 1 0 1", "frames 149");
-		Assert.NotNull(Find("bomb"));
+		Assert.NotNull(GameObject.Find("bomb"));
 		Run("frames 2");
-		Assert.Null(Find("bomb"));
+		Assert.Null(GameObject.Find("bomb"));
 	}
 
 	[Fact]

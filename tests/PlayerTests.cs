@@ -98,7 +98,7 @@ public class PlayerTests : GameTest
 		Assert.Contains("sound enemy.audioDie", Run("move player 20 1.5", "touch player enemy 20 1 0 1"));
 		Assert.True(Anim("enemy").enabled);
 		Run("frames 31");
-		Assert.Null(Find("enemy"));
+		Assert.Null(GameObject.Find("enemy"));
 		Assert.Contains("sound player.audioDie", Run("touch player bomb", "frames"));
 	}
 
@@ -133,7 +133,7 @@ public class PlayerTests : GameTest
 	public void StarIsTaken()
 	{
 		Assert.Contains("sound player.audiotakeStar", Run("touch player star", "frames"));
-		Assert.Null(Find("star"));
+		Assert.Null(GameObject.Find("star"));
 	}
 
 	[Fact]
