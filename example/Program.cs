@@ -89,7 +89,7 @@ public static class Program
 				return false;
 			return true;
 		case "show" when w.Length == 1:
-			Console.WriteLine("scene " + SceneManager.GetActiveScene().name + " time scale " + Time.timeScale + " audio " + (AudioListener.pause ? "paused" : "on")
+			Console.WriteLine("scene " + SceneManager.GetActiveScene().name + " time scale " + Number(Time.timeScale) + " audio " + (AudioListener.pause ? "paused" : "on")
 				+ " saved " + (PlayerPrefs.HasKey("ScenceSAVE") ? PlayerPrefs.GetInt("ScenceSAVE").ToString() : "none"));
 			return true;
 		case "show" when w.Length == 2 && a != null:
