@@ -52,9 +52,12 @@ public static class Program
 		case "frames" when w.Length < 3 && int.TryParse(w.Length == 2 ? w[1] : "1", out int count):
 			Frames(count);
 			return true;
-		case "escape" when w.Length == 1:
+		case "escape" when w.Length < 3 && int.TryParse(w.Length == 2 ? w[1] : "1", out int count):
 			Input.held.Add(KeyCode.Escape);
+			Input.down.Add(KeyCode.Escape);
 			Frames(1);
+			Input.down.Clear();
+			Frames(count - 1);
 			Input.held.Clear();
 			return true;
 		case "tap" when w.Length == 3 && a != null:

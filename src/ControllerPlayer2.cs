@@ -80,9 +80,9 @@ public class ControllerPlayer2 : MonoBehaviour
 	{
 
 		
-		// Falling to y -10 or lower ends the run: the game-over popup without a checkpoint, the
-		// rewarded-respawn popup with one.
-		if (this.transform.position.y <= -10) {
+		// Falling to y -10 or lower ends the run once, while neither popup is open: the game-over
+		// popup without a checkpoint, the rewarded-respawn popup with one.
+		if (this.transform.position.y <= -10 && !popGO.activeSelf && !popWatch.activeSelf) {
 			if (!coHS) {
 				fullads.loadAndShowAds ("game_over");
 				popGO.SetActive (true);

@@ -40,7 +40,7 @@ public class buttonStartGame : MonoBehaviour
 	void Update()
 	{
 		// i is 1 while the level popup is open: Escape then closes it, otherwise it quits.
-		if (Input.GetKey (KeyCode.Escape)) {
+		if (Input.GetKeyDown (KeyCode.Escape)) {
 			if (i == 0)
 				Application.Quit ();
 			else

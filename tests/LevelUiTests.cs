@@ -28,7 +28,7 @@ public class LevelUiTests : GameTest
 	[Fact]
 	public void CloseTurnsTheWatchPopupIntoGameOver()
 	{
-		Run("touch player checkpoint", "move player 0 -10", "frames", "tap ui close");
+		Run("touch player checkpoint", "move player 0 -10", "frames", "tap ui close", "frames");
 		Assert.False(Shown("popWatch"));
 		Assert.True(Shown("popGO"));
 	}

@@ -43,7 +43,7 @@ public class MenuTests : GameTest
 		Assert.True(Shown("pop"));
 		Run("tap menu Cancel");
 		Assert.False(Shown("pop"));
-		Assert.DoesNotContain("quit", Run("tap menu play", "escape"));
+		Assert.DoesNotContain("quit", Run("tap menu play", "escape 2"));
 		Assert.False(Shown("pop"));
 		Assert.Contains("quit", Run("escape"));
 	}

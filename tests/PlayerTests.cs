@@ -126,6 +126,7 @@ public class PlayerTests : GameTest
 	{
 		Assert.Contains("interstitial game_over", Run("move player 0 -10", "frames"));
 		Assert.True(Shown("popGO"));
+		Assert.DoesNotContain("interstitial", Run("frames"));
 		Assert.Equal(0, Time.timeScale);
 	}
 

@@ -11,10 +11,12 @@ namespace UnityEngine
 
 	public static class Input
 	{
-		// The keys the host holds this frame.
-		public static readonly HashSet<KeyCode> held = new HashSet<KeyCode>();
+		// The keys the host holds this frame, and those it pressed down at its start.
+		public static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>();
 
 		public static bool GetKey(KeyCode key) => held.Contains(key);
+
+		public static bool GetKeyDown(KeyCode key) => down.Contains(key);
 	}
 
 	// Kept in memory; Save writes them to a file in the working folder, read back at first use.
