@@ -49,10 +49,10 @@ public static class Program
 		var n = w.Select(s => float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out float f) ? f : float.NaN).ToArray();
 		GameObject a = w.Length > 1 ? Named(w[1]) : null, b = w.Length > 2 ? Named(w[2]) : null;
 		switch (w.FirstOrDefault()) {
-		case "frames" when w.Length < 3 && int.TryParse(w.Length == 2 ? w[1] : "1", out int count):
+		case "frames" when Count(w, out int count):
 			Frames(count);
 			return true;
-		case "escape" when w.Length < 3 && int.TryParse(w.Length == 2 ? w[1] : "1", out int count):
+		case "escape" when Count(w, out int count):
 			Input.held.Add(KeyCode.Escape);
 			Input.down.Add(KeyCode.Escape);
 			Frames(1);
@@ -101,6 +101,9 @@ public static class Program
 		}
 		return false;
 	}
+
+	// The command's optional count, 1 by default.
+	static bool Count(string[] w, out int count) => int.TryParse(w.Length == 2 ? w[1] : "1", out count) && w.Length < 3;
 
 	// Any object of the scene by name, hidden ones too.
 	static GameObject Named(string name) => Engine.objects.Find(o => o.name == name);
