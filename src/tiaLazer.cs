@@ -53,11 +53,10 @@ public class tiaLazer : MonoBehaviour {
 
 
 		lr.SetPosition (0, pos1.position);
-		Vector2 vitriva_chamMucTieu = (Vector2)pos1.position;
 		huongChieu = new Vector2 (pos2.position.x - (pos1.position.x), pos2.position.y - (pos1.position.y));
 		// The ray has no length limit: the first collider from pos1 in the pos2 direction ends the
 		// beam, however far away.
-		RaycastHit2D hit = Physics2D.Raycast(vitriva_chamMucTieu, huongChieu );
+		RaycastHit2D hit = Physics2D.Raycast(pos1.position, huongChieu );
 
 		// Colliders tagged "star" never stop the beam; it is then drawn to pos2 as if nothing was
 		// hit.
