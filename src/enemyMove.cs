@@ -18,8 +18,8 @@ public class enemyMove : MonoBehaviour
 	public int x;
 	public bool boom;
 	public GameObject player;
-	private bool no;
-	private bool yes;
+	private bool homing;
+	private bool bombStarted;
 	// Use this for initialization
 	void Start()
 	{
@@ -29,7 +29,7 @@ public class enemyMove : MonoBehaviour
 		pos1.parent = null;
 		pos2.parent = null;
 		anim = GetComponent<Animator> ();
-		no = false;
+		homing = false;
 	}
 
 	// Update is called once per frame
@@ -56,14 +56,14 @@ public class enemyMove : MonoBehaviour
 			if (Mathf.Abs (player.transform.position.x - this.transform.position.x) < 5f) {
 				// Homing moves at 1 unit per second regardless of speed.
 				transform.position = Vector3.MoveTowards (transform.position, player.transform.position, Time.deltaTime);
-				no = true;
+				homing = true;
 				
 			}
 		}
 
-		// yes latches so the bomb coroutine starts once.
-		if (no && !yes) {
-			yes = true;
+		// bombStarted latches so the bomb coroutine starts once.
+		if (homing && !bombStarted) {
+			bombStarted = true;
 			StartCoroutine (bom ());
 		}
 	}
