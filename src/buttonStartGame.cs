@@ -9,7 +9,7 @@ public class buttonStartGame : MonoBehaviour
 	public GameObject[] clock;
 	public GameObject btnOnS;
 	public GameObject btnOffS;
-	private int i;
+	private int popOpen;
 	private BannerAdControl banner;
 	void Awake()
 	{
@@ -39,13 +39,13 @@ public class buttonStartGame : MonoBehaviour
 	// Update is called once per frame
 	void Update()
 	{
-		// i is 1 while the level popup is open: Escape then closes it, otherwise it quits.
+		// popOpen is 1 while the level popup is open: Escape then closes it, otherwise it quits.
 		if (Input.GetKeyDown (KeyCode.Escape)) {
-			if (i == 0)
+			if (popOpen == 0)
 				Application.Quit ();
 			else
 				pop.SetActive (false);
-			i = 0;
+			popOpen = 0;
 		}
 	}
 	public void Onsound()
@@ -64,7 +64,7 @@ public class buttonStartGame : MonoBehaviour
 	public void play()
 	{
 		pop.SetActive (true);
-		i = 1;
+		popOpen = 1;
 
 	}
 	public void btnlv1()
@@ -77,7 +77,7 @@ public class buttonStartGame : MonoBehaviour
 	public void Cancel()
 	{
 		pop.SetActive (false);
-		i = 0;
+		popOpen = 0;
 	}
 	public void moreGame1(){
 		Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.moregame.first");
