@@ -57,7 +57,7 @@ public class ControllerPlayer2 : MonoBehaviour
 	/// Hits left before death; enemy contacts lower it and a finished rewarded video sets it back
 	/// to 3.
 	/// </summary>
-	private int heal = 3;
+	private int health = 3;
 	private Transform HS;
 	private bool coHS;
 	private InterstitialAdControl fullads;
@@ -333,9 +333,9 @@ public class ControllerPlayer2 : MonoBehaviour
 	{
 		// Damage only while canHit, which gives a 0.5 s window between hits; death when health
 		// reaches 0.
-		if (heal > 0)
+		if (health > 0)
 		if (canHit) {
-			heal--;
+			health--;
 			canHit = false;
 			audioHit.Play ();
 			anim.SetBool ("isHurt", true);
@@ -343,7 +343,7 @@ public class ControllerPlayer2 : MonoBehaviour
 			anim.SetBool ("isHurt", false);
 			canHit = true;
 		}
-		if (heal <= 0) {
+		if (health <= 0) {
 			Die = true;
 		}
 	}
@@ -384,7 +384,7 @@ public class ControllerPlayer2 : MonoBehaviour
 		case ShowResult.Finished:
 			// Finished: full health, the death freeze and the watch popup undone; the 2000 step jumps to the
 			// checkpoint and the camera moves only in x. Skipped or failed reloads the scene.
-			heal = 3;
+			health = 3;
 			popWatch.SetActive (false);
 			Time.timeScale = 1;
 			anim.SetBool ("isDie", false);
